@@ -3,7 +3,7 @@ using UnityEngine;
 public class MoveMoto : MonoBehaviour {
 
     public AdMobBannerInterstitial AdInterst;
-    public player_ragdoll plreg;
+    public RagdollController plreg;
 
     public bool mayRun = true;
     bool curDvig;

@@ -9,6 +9,7 @@ public class RagdollController : MonoBehaviour
   private RealisticMotorcycleController bikeScript;
 
   public GameObject vehicle;
+  public bool death;
 
   private Rigidbody[] joints;
   private BoxCollider[] boxColliders;
@@ -54,7 +55,7 @@ public class RagdollController : MonoBehaviour
   void Update()
   {
     //check if the player fall off or hit a barrier and the camera will track it
-    if(!bikeScript.canControl)
+    if(!bikeScript.canControl || death)
     {
       // Detaching stops the body from following the bike. This runs every frame while control is
       // off, and the null check means it detaches once.
