@@ -119,7 +119,7 @@ public class Race {
 		GenerationLocation generation = r.game.AddComponent<GenerationLocation>();
 		generation.curLevel = r.sections[0];
 		generation.nextLevel = r.sections[1];
-		r.game.AddComponent<DetailControl>().particles = r.wind;
+		r.game.AddComponent<DetailControl>();
 		AdMobBannerInterstitial ad = r.game.AddComponent<AdMobBannerInterstitial>();
 		chosen.playerMoto = r.bikes;
 		chosen.smoothCamera = r.camera;

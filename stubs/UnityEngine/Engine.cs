@@ -59,7 +59,7 @@ namespace UnityEngine {
 			doomed.Clear();
 		}
 
-		internal static bool Live(MonoBehaviour m) { return m.enabled && !m.destroyed && m.gameObject.activeInHierarchy; }
+		internal static bool Live(MonoBehaviour m) { return m.enabled && m.gameObject.activeInHierarchy; }
 
 		static void Send(string message) {
 			foreach (MonoBehaviour m in Behaviours().Where(m => !m.started)) {
