@@ -10,9 +10,11 @@ namespace UnityEngine {
 		public Vector3 size = new Vector3(1, 1, 1);
 		internal Vector3 min { get { return transform.position - size * 0.5f; } }
 		internal Vector3 max { get { return transform.position + size * 0.5f; } }
-		internal bool Holds(Vector3 p) {
+		/// <summary>Whether this box meets the box from lo to hi; a point is a box with lo = hi.</summary>
+		internal bool Touches(Vector3 lo, Vector3 hi) {
+			Vector3 mn = min, mx = max;
 			for (int i = 0; i < 3; i++)
-				if (p[i] < min[i] || p[i] > max[i])
+				if (hi[i] < mn[i] || lo[i] > mx[i])
 					return false;
 			return true;
 		}
@@ -52,15 +54,16 @@ namespace UnityEngine {
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Colliders().Where(c => !c.Holds(origin))) {
+			foreach (Collider c in Colliders().Where(c => !c.Touches(origin, origin))) {
+				Vector3 lo = c.min, hi = c.max;
 				float near = 0, far = maxDistance;
 				for (int i = 0; i < 3 && near <= far; i++) {
 					if (d[i] == 0) {
-						if (origin[i] < c.min[i] || origin[i] > c.max[i])
+						if (origin[i] < lo[i] || origin[i] > hi[i])
 							far = -1;
 						continue;
 					}
-					float a = (c.min[i] - origin[i]) / d[i], b = (c.max[i] - origin[i]) / d[i];
+					float a = (lo[i] - origin[i]) / d[i], b = (hi[i] - origin[i]) / d[i];
 					near = Mathf.Max(near, Mathf.Min(a, b));
 					far = Mathf.Min(far, Mathf.Max(a, b));
 				}
@@ -80,7 +83,7 @@ namespace UnityEngine {
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all[i], b = all[j];
-					if (!(a.isTrigger || b.isTrigger) || Enumerable.Range(0, 3).Any(k => a.max[k] < b.min[k] || b.max[k] < a.min[k]))
+					if (!(a.isTrigger || b.isTrigger) || !a.Touches(b.min, b.max))
 						continue;
 					string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
 					now.Add((a, b));
