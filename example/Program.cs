@@ -25,7 +25,7 @@ static class Program {
 			if (frame == 100)
 				ButtonsControl.Instance.clickFara = true;
 			if (frame == 50 * 30)
-				Input.axes["Horizontal"] = 1;
+				Input.axes["Horizontal"] = -1;
 			bool riding = moto.enabled;
 			Engine.Frame();
 			if (frame % 50 == 0)
@@ -39,8 +39,8 @@ static class Program {
 				Console.WriteLine("Crash at " + race.labScores.text);
 		}
 		Engine.Frame();
-		Console.WriteLine("Round lost. Seconds at top speed: {0}, on the back wheel: {1}, close overtakings: {2}",
-			race.labResMaxSpeed.text, race.labResVilli.text, race.labResObgons.text);
+		Console.WriteLine("Round lost. Seconds at top speed: {0}, in the oncoming lanes: {1}, close overtakings: {2}",
+			race.labResMaxSpeed.text, race.labResVstrechka.text, race.labResObgons.text);
 		Console.WriteLine("Best distance: " + PlayerPrefs.GetInt("best_dists") + " m");
 	}
 

@@ -14,7 +14,7 @@ public class Race {
 	public GameObject[] cars = new GameObject[2];
 	public GameObject[] coins = new GameObject[5];
 	public UILabel labScores, labBestScores, labMoney, labSpeed, labPlusMaxSpeed, labPlusSblizhenie, labPlusVilli;
-	public UILabel labResMaxSpeed, labResVilli, labResObgons;
+	public UILabel labResMaxSpeed, labResVstrechka, labResObgons;
 	public UISprite barSpeed;
 
 	public static GameObject Make(string name, Vector3 position, GameObject parent = null, string tag = "Untagged") {
@@ -57,7 +57,7 @@ public class Race {
 		r.panelResults = Make("PanelResults", Vector3.zero);
 		r.panelResults.SetActive(false);
 		r.labResMaxSpeed = Label("ResMaxSpeed", r.panelResults);
-		r.labResVilli = Label("ResVilli", r.panelResults);
+		r.labResVstrechka = Label("ResVstrechka", r.panelResults);
 		r.labResObgons = Label("ResObgons", r.panelResults);
 
 		r.camera = Make("Main Camera", new Vector3(0, 2.5f, -6)).AddComponent<SmoothFollow>();
@@ -111,7 +111,7 @@ public class Race {
 		gui.labMoney = r.labMoney;
 		ResultRaundControl results = r.game.AddComponent<ResultRaundControl>();
 		results.labMaxSpeed = r.labResMaxSpeed;
-		results.labEzdaVstrechka = r.labResVilli;
+		results.labEzdaVstrechka = r.labResVstrechka;
 		results.labObgons = r.labResObgons;
 		AudioClip getMoney = new AudioClip { name = "getMoney" };
 		r.game.AddComponent<AudioSource>();

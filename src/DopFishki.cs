@@ -45,6 +45,7 @@ public class DopFishki : MonoBehaviour
 	private float plusVilli;
 	private bool villi;
 	private float koeffPlusVilly;
+	private bool curDvig;
 
 
 	void Start ()
@@ -57,6 +58,7 @@ public class DopFishki : MonoBehaviour
 		rotatioStrelki = speedArrow.localEulerAngles;
 		//НОМЕР МОТОЦИКЛА
 		num_Moto = PlayerPrefs.GetInt("ChoosenCar");
+		curDvig = PlayerPrefsX.GetBool("CurrentDvig");
 		//ОТКЛЮЧАЕМ ФАРУ
 		front_Fara.enabled = false;
 		pWind = particleWind.GetComponent<ParticleSystem>();
@@ -183,12 +185,16 @@ public class DopFishki : MonoBehaviour
 			{
 				timeOnMaxSpeed = 0;
 			}
+			// In two-way traffic the lanes left of the road's middle are oncoming.
+			if (!curDvig && _tform.position.x < 0)
+			{
+				ResultRaundControl.Instance.sumEzdaVstrechka += Time.deltaTime;
+			}
 			// eulerAngles.x runs 0..360, so this band is a tilt of 10 to 35 degrees below zero.
 			if (_tform.eulerAngles.x > 325 && _tform.eulerAngles.x < 350) //EДЕМ НА ЗАДНЕМ КОЛЕСЕ
 			{
 				villi = true;
 				plusVilli += koeffPlusVilly * Time.deltaTime;
-				ResultRaundControl.Instance.sumEzdaVstrechka += Time.deltaTime;
 				labPlusVilli.enabled = true;
 				if (lang == SystemLanguage.Russian)
 				{

@@ -75,6 +75,11 @@ public class MouseOrbit : MonoBehaviour {
 			
 			if (Input.touchCount > 1 )
 			{
+				// A new pinch starts from the spacing where its fingers touch down.
+				if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(1).phase == TouchPhase.Began)
+				{
+					lastDist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
+				}
 				if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
 				{
 					Touch touchZero = Input.GetTouch(0);
@@ -83,8 +88,7 @@ public class MouseOrbit : MonoBehaviour {
 					//TouchPinch
       				curDist = Vector2.Distance(touchZero.position, touchOne.position);
 	
-      				// Pinch direction comes from finger spacing versus the last frame. lastDist
-      				// starts at 0, so the first pinch frame always zooms out.
+      				// Pinch direction comes from finger spacing versus the last frame.
       				if(curDist > lastDist)
 					{
 						// The pinch result is not clamped until the next frame's clamp.

@@ -42,7 +42,8 @@ public class NaturalSortComparer<T> : IComparer<string>, IDisposable
             if (x1[i] != y1[i])
             {
                 returnVal = PartCompare(x1[i], y1[i]);
-                return isAscending ? returnVal : -returnVal; 
+                if (returnVal != 0)
+                    return isAscending ? returnVal : -returnVal; 
             }
         }
         // When all shared parts match, the string with more parts sorts first. "a" splits into one

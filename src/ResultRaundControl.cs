@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Totals of the round: seconds at top speed, seconds on the back wheel and close overtakings. Once
-/// the round is lost the labels show them.
+/// Totals of the round: seconds at top speed, seconds in the oncoming lanes and close overtakings.
+/// Once the round is lost the labels show them.
 /// </summary>
 public class ResultRaundControl : MonoBehaviour {
 

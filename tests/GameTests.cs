@@ -228,6 +228,18 @@ public class GameTests {
 		Run(0.1f);
 		Assert.False(race.labPlusVilli.enabled);
 		Assert.Equal(3, Money);
+		Assert.Equal(0, ResultRaundControl.Instance.sumEzdaVstrechka);
+	}
+
+	[Theory]
+	[InlineData(-2.6f, false, 1)]
+	[InlineData(-2.6f, true, 0)]
+	[InlineData(2.5f, false, 0)]
+	public void OncomingLaneTimeCountsOnTheLeftInTwoWayTraffic(float x, bool oneWay, float seconds) {
+		Start(oneWay: oneWay);
+		bike.transform.position = new Vector3(x, 0, 0);
+		Run(1);
+		Assert.Equal(seconds, ResultRaundControl.Instance.sumEzdaVstrechka, 2);
 	}
 
 	[Theory]
