@@ -49,8 +49,7 @@ public class CarBotMove : MonoBehaviour {
 
 		// The integer Random.Range excludes its max, so this draws 0, 1 or 2. About one bot in
 		// three plans a lane change.
-		int prerMigat = Random.Range(0,3);
-		if(prerMigat == 0)
+		if(Random.Range(0,3) == 0)
 			budemPerestraivatsa = true;
 		else budemPerestraivatsa = false;
 

@@ -212,8 +212,7 @@ public class DopFishki : MonoBehaviour
 					villi = false;
 					// A wheelie is paid only when the tilt leaves the band while alive; fractions
 					// of a dollar are dropped.
-					int mony = (int)plusVilli;
-					OneTupGUI.Instance.PlusMoney(mony); 		
+					OneTupGUI.Instance.PlusMoney((int)plusVilli); 		
 					plusVilli = 0;	
 					labPlusVilli.enabled = false;
 				}

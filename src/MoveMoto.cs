@@ -161,8 +161,7 @@ public class MoveMoto : MonoBehaviour {
                     break;
                 // Unrecognised coin names pay a random 10..99 at once. The default 10 is still
                 // applied below as well.
-                default: int hui = Random.Range(10, 100);
-                    OneTupGUI.Instance.PlusMoney(hui);
+                default: OneTupGUI.Instance.PlusMoney(Random.Range(10, 100));
                     break;
             }
             // Bonus of +50% per bike index, then +15% when curDvig is false. For example, m_500
@@ -172,8 +171,7 @@ public class MoveMoto : MonoBehaviour {
             {
                 plusMon += plusMon * 0.15f;
             }
-            int rub = (int)plusMon;
-            OneTupGUI.Instance.PlusMoney(rub);
+            OneTupGUI.Instance.PlusMoney((int)plusMon);
             SoundPlayer.Instance.Play(audioGetMoney.name);
             
             
