@@ -9,7 +9,7 @@ public class GenerationLocation : MonoBehaviour {
     public GameObject curLevel;//самый первый начальный
     public GameObject nextLevel;//следующий
 
-    private GameObject hui;
+    private GameObject movedLevel;
 
     public static GenerationLocation Instanse;
 
@@ -18,7 +18,6 @@ public class GenerationLocation : MonoBehaviour {
     private GameObject curSeredina;//текущая появляющаяся
 
 
-    private float firstPosX;
     private Vector3 nextPosition;
 
 
@@ -47,8 +46,7 @@ public class GenerationLocation : MonoBehaviour {
     public void ReplacePartOfMap()
     {
         nextPosition = nextLevel.transform.position;
-        firstPosX = nextPosition.z + dlinaLevela;
-        nextPosition.z = firstPosX;
+        nextPosition.z += dlinaLevela;
 
         curLevel.SetActive(false);
         curLevel.transform.position = nextPosition;
@@ -58,9 +56,9 @@ public class GenerationLocation : MonoBehaviour {
         // replacement.
         curSeredina.tag = "seredina";
 
-        hui = curLevel;
+        movedLevel = curLevel;
         curLevel = nextLevel;
-        nextLevel = hui;
+        nextLevel = movedLevel;
         // The toggle keeps curSeredina pointing at the marker inside curLevel after the swap.
         if (replaceFirstPart)
         {
